@@ -93,7 +93,7 @@ public class MouthBacteriaItemGameManager : MonoBehaviour {
         // an empty array throws.
         int randomIndex = Random.Range(0, this.bacterias.Length);
 
-        GameObject newBacteria = Instantiate(this.bacterias[randomIndex], newBacteriaPosition, this.bacterias[randomIndex].transform.rotation) as GameObject;
+        GameObject newBacteria = Instantiate(this.bacterias[randomIndex], newBacteriaPosition, this.bacterias[randomIndex].transform.rotation, this.rootObjectsForBacterias.transform) as GameObject;
         // SetParent keeps the world transform by default, so scale and anchored position are set
         // again afterwards.
         newBacteria.transform.SetParent(this.rootObjectsForBacterias.transform);
@@ -106,11 +106,13 @@ public class MouthBacteriaItemGameManager : MonoBehaviour {
 
         newBacteria.transform.GetChild(0).GetComponent<Animator>().Play("MouthBacteriaJump", 0, 0.0f);
         float nextTime = UnityEngine.Random.Range(this.minBacteriaCreationTime, this.maxBacteriaCreationTime);
+        Invoke("CreateOneBacteria", nextTime);
     }
 
     public void GameCompleted()
     {
         Debug.Log("Game Compelted zove: " + this.transform.parent.name);
+        this.CancelInvoke("CreateOneBacteria");
         StartCoroutine(GameCompletedCoroutine());
     }
     

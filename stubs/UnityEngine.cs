@@ -43,11 +43,12 @@ namespace UnityEngine
         /// Clones the object with its children and components (field values copied); the clone's
         /// Awake and OnEnable run inside the call when it is active.
         /// </summary>
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent = null)
         {
             GameObject clone = ((GameObject)original).CopyTree();
             bool active = clone.activeSelf;
             clone.activeSelf = false;
+            clone.transform.SetParent(parent);
             clone.transform.localPosition = position;
             clone.transform.rotation = rotation;
             clone.SetActive(active);
