@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -32,6 +33,23 @@ public abstract class EngineTest : IDisposable
         scene.root.SetActive(true);
         Time.RunFrames(1);
         return scene;
+    }
+
+    // What the action writes to the console, Debug.Log included.
+    protected static string Output(Action action)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
     }
 
     public void Dispose()
