@@ -56,13 +56,14 @@ public class SoundManager : MonoBehaviour
 
 	/// <summary>
 	/// Build indices 2, 3 and 4 start the music. Checking whether it is already playing stops it
-	/// restarting from the beginning when moving between those scenes.
+	/// restarting from the beginning when moving between those scenes; music still fading out
+	/// (volume below 1) is started again.
 	/// </summary>
 	public void OnLevelWasLoaded(int level)
 	{
         if ((level == 2 || level == 3 || level == 4) && soundOn == 1)
         {
-            if (!IsSoundPlaying("Music"))
+            if (!IsSoundPlaying("Music") || gameplayMusic.volume < 1f)
             {
                 PlaySound("Music");
             }
@@ -254,6 +255,9 @@ public class SoundManager : MonoBehaviour
 				}
 				case "Music":
 				{
+					// Cancels a running FadeOut, which would otherwise stop the music again.
+					Instance.StopAllCoroutines();
+					Instance.gameplayMusic.volume = 1f;
 					Instance.gameplayMusic.Play();
 					break;
 				}
