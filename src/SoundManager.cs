@@ -610,21 +610,19 @@ public class SoundManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Lowers the volume by `time` every frame, then stops the source. The volume is then set back
-	/// to 1 so the next Play starts at full volume.
+	/// Lowers the volume by volumeStep every frame, then stops the source. The volume is then set
+	/// back to 1 so the next Play starts at full volume.
 	/// </summary>
-	IEnumerator FadeOut(AudioSource sound, float time)
+	IEnumerator FadeOut(AudioSource sound, float volumeStep)
 	{
-		float originalVolume = 1f;
-		
 		// The exact comparison ends the loop because MoveTowards returns exactly 0 once the volume
 		// is within one step of it.
 		while(sound.volume != 0f)
 		{
-			sound.volume = Mathf.MoveTowards(sound.volume, 0f, time);
+			sound.volume = Mathf.MoveTowards(sound.volume, 0f, volumeStep);
 			yield return null;
 		}
 		sound.Stop();
-		sound.volume = originalVolume;
+		sound.volume = 1f;
 	}
 }
