@@ -101,11 +101,11 @@ public class MouthBacteriaItemGameManager : MonoBehaviour {
         newBacteria.GetComponent<RectTransform>().anchoredPosition = newBacteriaPosition;
 
         // A random speed per germ keeps their jumps out of step.
-        float animationSpeedX = Random.Range(this.minBacteriaAnimationSpeed, this.maxBacteriaAnimationSpeed);
-        newBacteria.transform.GetChild(0).GetComponent<Animator>().speed = animationSpeedX;
+        float animationSpeed = Random.Range(this.minBacteriaAnimationSpeed, this.maxBacteriaAnimationSpeed);
+        newBacteria.transform.GetChild(0).GetComponent<Animator>().speed = animationSpeed;
 
         newBacteria.transform.GetChild(0).GetComponent<Animator>().Play("MouthBacteriaJump", 0, 0.0f);
-        float nextTime = UnityEngine.Random.Range(this.minBacteriaCreationTime, this.maxBacteriaCreationTime);
+        float nextTime = Random.Range(this.minBacteriaCreationTime, this.maxBacteriaCreationTime);
         Invoke("CreateOneBacteria", nextTime);
     }
 
